@@ -40,19 +40,19 @@ public class CursorPosition : MonoBehaviour
             JoystickX -= 0.001f;
             if(transform.localPosition.y > 0.4f)
             {
-                transform.localPosition = new Vector3(JoystickX + MousePosition.x, 0.4f, -0.025f);
+                transform.localPosition = new Vector3(0.4f, 0.4f, -0.025f);
                 JoystickY -= 0.001f;
             }
             else if(transform.localPosition.y < -0.4f)
             {
-                transform.localPosition = new Vector3(JoystickX + MousePosition.x, -0.4f, -0.025f);
+                transform.localPosition = new Vector3(0.4f, -0.4f, -0.025f);
                 JoystickY += 0.001f;
                 if(transform.localPosition.y > 0.4f){
-                    transform.localPosition = new Vector3(JoystickX + MousePosition.x, 0.4f, -0.025f);
+                    transform.localPosition = new Vector3(0.4f, 0.4f, -0.025f);
                     JoystickY -= 0.001f;
                 }
                 else if(transform.localPosition.y < -0.4f){
-                    transform.localPosition = new Vector3(JoystickX + MousePosition.x, -0.4f, -0.025f);
+                    transform.localPosition = new Vector3(0.4f, -0.4f, -0.025f);
                     JoystickY += 0.001f;
                 }
                 else{
@@ -77,11 +77,11 @@ public class CursorPosition : MonoBehaviour
             transform.localPosition = new Vector3(JoystickX + MousePosition.x, 0.4f, -0.025f);
             JoystickY -= 0.001f;
             if(transform.localPosition.x > 0.4f){
-                transform.localPosition = new Vector3(0.4f, JoystickY + MousePosition.y, -0.025f);
+                transform.localPosition = new Vector3(0.4f, 0.4f, -0.025f);
                 JoystickX -= 0.001f;
             }
             else if(transform.localPosition.x < -0.4f){
-                transform.localPosition = new Vector3(-0.4f, JoystickY + MousePosition.y, -0.025f);
+                transform.localPosition = new Vector3(-0.4f, 0.4f, -0.025f);
                 JoystickX += 0.001f;
             }
             else{
@@ -92,11 +92,11 @@ public class CursorPosition : MonoBehaviour
             transform.localPosition = new Vector3(JoystickX + MousePosition.x, -0.4f, -0.025f);
             JoystickY += 0.001f;
             if(transform.localPosition.x > 0.4f){
-                transform.localPosition = new Vector3(0.4f, JoystickY + MousePosition.y, -0.025f);
+                transform.localPosition = new Vector3(0.4f, -0.4f, -0.025f);
                 JoystickX -= 0.001f;
             }
             else if(transform.localPosition.x < -0.4f){
-                transform.localPosition = new Vector3(-0.4f, JoystickY + MousePosition.y, -0.025f);
+                transform.localPosition = new Vector3(-0.4f, -0.4f, -0.025f);
                 JoystickX += 0.001f;
             }
             else{

@@ -327,7 +327,7 @@ namespace UnityEngine
         {
             for (var t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized) f.SetValue(to, Map(f.GetValue(from), map));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(to, Map(f.GetValue(from), map));
             if (from is Behaviour b) ((Behaviour)to).on = b.on;
         }
 
