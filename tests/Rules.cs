@@ -10,20 +10,13 @@ public class Rules : Play
     {
         Load(1);
         var spawning = Get<Spawning>("Zombie Manager");
-        spawning.zombiesKilled = 4;
-        Do("wait 0.02");
-        Assert.False(spawning.specialSpawned);
-        spawning.NextRound();
-        spawning.zombiesKilled = 3;
-        Do("wait 0.02");
-        Assert.False(spawning.specialSpawned);
-        spawning.zombiesKilled = 4;
-        Do("wait 0.02");
-        Assert.True(spawning.specialSpawned);
-        spawning.NextRound();
-        spawning.zombiesKilled = 13;
-        Do("wait 0.02");
-        Assert.False(spawning.specialSpawned);
+        foreach (var (nextRound, killed, special) in new[] { (false, 4, false), (true, 3, false), (false, 4, true), (true, 13, false) })
+        {
+            if (nextRound) spawning.NextRound();
+            spawning.zombiesKilled = killed;
+            Do("wait 0.02");
+            Assert.Equal(special, spawning.specialSpawned);
+        }
     }
 
     [Fact]
