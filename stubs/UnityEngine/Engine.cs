@@ -115,7 +115,6 @@ namespace UnityEngine
             p = value;
             p?.children.Add(this);
         }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         internal Vector3 lossyScale => p is null ? localScale : Vector3.Scale(p.lossyScale, localScale);
         public Vector3 position
