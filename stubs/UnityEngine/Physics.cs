@@ -18,7 +18,7 @@ namespace UnityEngine
                 return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
             }
         }
-        internal bool Holds(Vector3 p) => Math.Abs(p.x - center.x) < half.x && Math.Abs(p.y - center.y) < half.y && Math.Abs(p.z - center.z) < half.z;
+        internal bool Holds(Vector3 p) => Physics.Within(p - center, half);
     }
     public class BoxCollider : Collider { }
     public class CharacterController : Collider
@@ -89,11 +89,9 @@ namespace UnityEngine
             return false;
         }
 
-        static bool Overlap(Collider a, Collider b)
-        {
-            var (d, s) = (a.center - b.center, a.half + b.half);
-            return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
-        }
+        // Whether an offset lies strictly inside half extents.
+        internal static bool Within(Vector3 d, Vector3 s) => Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
+        static bool Overlap(Collider a, Collider b) => Within(a.center - b.center, a.half + b.half);
 
         static void Message(Collider a, Collider b, string message, bool collision = false)
         {
