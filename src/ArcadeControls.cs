@@ -1,6 +1,7 @@
 /*
  * The mini-game's input actions, in the shape of the class Unity generates from an input actions
- * asset: one map, Inputs, read by ArcadeInputs.
+ * asset: one map, Inputs, read by ArcadeInputs. Its actions are pass-through, so a release is
+ * performed too, with the value back at zero.
  */
 using UnityEngine.InputSystem;
 

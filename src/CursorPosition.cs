@@ -68,11 +68,11 @@ public class CursorPosition : MonoBehaviour
             transform.localPosition = new Vector3(-0.4f, JoystickY + MousePosition.y, -0.025f);
             JoystickX += 0.001f;
         }
-        else{
+        else if(transform.localPosition.y <= 0.4f && transform.localPosition.y >= -0.4f){
             JoystickX += arcadeInputs.JoySitckPosition.x * Time.deltaTime;
         }
         // A second pass clamps y the same way. It recomputes x and pins it again if x is still out
-        // of range, so a cursor in a corner holds both limits.
+        // of range, so a cursor in a corner holds both limits; else x takes its stick input here.
         if(transform.localPosition.y > 0.4f){
             transform.localPosition = new Vector3(JoystickX + MousePosition.x, 0.4f, -0.025f);
             JoystickY -= 0.001f;

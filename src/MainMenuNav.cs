@@ -11,6 +11,7 @@ public class MainMenuNav : MonoBehaviour
     public GameObject player;
     public int buttonInt;
     public GameObject[] button;
+    float lastY;
 
     void Awake()
     {
@@ -20,13 +21,14 @@ public class MainMenuNav : MonoBehaviour
 
     void LateUpdate() {
         Cursor.visible = true;
-        // This runs every frame, so holding the stick moves the selection one button per frame.
-        if(inputs.movementInput.y > 0 && inputs.controller ){
+        // Steps only as the stick leaves the centre, so holding it moves the selection one button.
+        if(inputs.movementInput.y > 0 && lastY <= 0 && inputs.controller ){
            buttonInt--;
         }
-        if(inputs.movementInput.y < 0 && inputs.controller){
+        if(inputs.movementInput.y < 0 && lastY >= 0 && inputs.controller){
             buttonInt ++;
         }
+        lastY = inputs.movementInput.y;
         // Wraps -1 to 2 and 3 to 0, so button needs at least three entries.
         if(buttonInt <= -1){
             buttonInt = 2;

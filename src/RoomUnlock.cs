@@ -32,6 +32,7 @@ public class RoomUnlock : MonoBehaviour
                     spawner.parent = null;
                 }
                 other.GetComponent<PlayerAudio>().Purchase();
+                buyPrompt.text = null;
                 Destroy(gameObject);
             }
         }
@@ -47,10 +48,11 @@ public class RoomUnlock : MonoBehaviour
 
     /// <summary>
     /// Points are spent here rather than at purchase, so the cost is deducted whenever this object
-    /// is destroyed, including on scene unload, not only after a successful buy.
+    /// is destroyed while its scene is loaded, not on scene unload.
     /// </summary>
     void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded) return;
         statsManager.Kills -= pointReq;
     }
 }

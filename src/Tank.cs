@@ -57,6 +57,7 @@ public class Tank : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded) return; //No token when the scene unloads
         transform.parent = null;
         Instantiate(token, transform.position, transform.rotation, null); //Spawns currency token upon death off object
     }

@@ -109,12 +109,13 @@ public class WeaponModifiers : MonoBehaviour
         }
     IEnumerator Burst()
     {
-        for(int i = 0; i < bulletNum; i++)
+        for(int i = 0; i < bulletNum && ammoInMag > 0; i++)
         {
             bloom = new Vector3(0f, 0f, 0f);
             Instantiate(Bullet, Gun);
             bulletFunction();
-            // A burst spends one round per shot, bulletNum rounds in all, burstRate seconds apart.
+            // A burst spends one round per shot, up to bulletNum rounds or what the magazine holds,
+            // burstRate seconds apart.
             ammoInMag -= 1;
             yield return new WaitForSeconds(burstRate);
         }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Wall weapon bought with kill points; the purchase is applied in OnDestroy, so destroying this
-/// object by any path hands its weapon to the player and charges the price.
+/// object while its scene is loaded hands its weapon to the player and charges the price.
 /// </summary>
 public class WeaponPickUp : MonoBehaviour
 {
@@ -47,6 +47,7 @@ public class WeaponPickUp : MonoBehaviour
             if (inputs.Interacting && pointReq <= statsManager.Kills) //Checks if interact is pressed and if the player has enough points
             {
                 other.GetComponent<PlayerAudio>().Purchase(); //Plays the buying sound effect
+                buyPrompt.text = null; //Resets the point prompt, as OnTriggerExit won't run
                 // The weapon swap and point deduction happen in OnDestroy, not here.
                 Destroy(gameObject); //Destroys game object
             }
@@ -63,6 +64,7 @@ public class WeaponPickUp : MonoBehaviour
 
     private void OnDestroy()//Sets the players weapon to this weapon
     {
+        if (!gameObject.scene.isLoaded) return; //Nothing is bought when the scene unloads
         weaponModifiers.weaponType = weaponType;
         weaponModifiers.bulletNum = bulletNum;
         weaponModifiers.Spread = Spread;

@@ -83,6 +83,7 @@ public class ZombieBehaviour : MonoBehaviour
     }
     void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded) return;
         Instantiate(explosion, transform.position, transform.rotation);
         // Spawns twenty particles at random points in a 1.2-unit cube centred on the zombie.
         for(int i = 0; i < 20; i++)

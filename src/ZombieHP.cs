@@ -54,7 +54,8 @@ public class ZombieHP : MonoBehaviour
 
     private void OnDestroy()//Spawns particle effects and increases kill score
     {
-        // Any destruction counts as a kill, which can advance rounds.
+        // Any destruction while the scene is loaded counts as a kill, which can advance rounds.
+        if (!gameObject.scene.isLoaded) return;
         spawning.zombiesKilled++;
         statsManager.Kills++;
         Instantiate(explosion, transform.position, transform.rotation); //Explosion at zombie death

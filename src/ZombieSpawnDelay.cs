@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Spawn marker that waits one second and then releases a zombie at its position as it is
-/// destroyed.
+/// destroyed, unless its scene is unloading.
 /// </summary>
 public class ZombieSpawnDelay : MonoBehaviour
 {
@@ -23,6 +23,7 @@ public class ZombieSpawnDelay : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded) return;
         // Spawned as a child so it takes this transform's position and rotation, then detached so
         // it survives this object's destruction.
         spawnedObj = Instantiate(ZombiePref, transform); //spawns in zombie at position of parent

@@ -59,7 +59,9 @@ public class Jobs : Play
         Load(0);
         Do("<Gamepad>/leftStick 0 -1", "wait 0.02", "<Gamepad>/leftStick 0 0", "wait 0.02");
         Assert.Equal("Options", Button.selected.name);
-        Do("<Gamepad>/leftStick 0 1", "wait 0.04", "<Gamepad>/leftStick 0 0", "wait 0.02");
+        Do("<Gamepad>/leftStick 0 1", "wait 0.3", "<Gamepad>/leftStick 0 0", "wait 0.02");
+        Assert.Equal("Play", Button.selected.name);
+        Do("<Gamepad>/leftStick 0 1", "wait 0.02", "<Gamepad>/leftStick 0 0", "wait 0.02");
         Assert.Equal("Exit", Button.selected.name);
         Do("<Gamepad>/rightTrigger 1", "wait 0.02");
         Assert.True(Program.quit);
@@ -118,6 +120,10 @@ public class Jobs : Play
         spawning.zombiesKilled = 4;
         Do("wait 1.1");
         Assert.NotNull(Find("Tank(Clone)"));
+        // A marker still waiting as the scene reloads leaves no zombie in the new one.
+        UnityEngine.Object.Instantiate(Prefab("Zombie Marker"));
+        Load(1);
+        Assert.Null(Find("Zombie(Clone)"));
     }
 
     [Fact]

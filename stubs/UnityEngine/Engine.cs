@@ -60,6 +60,7 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+        public UnityEngine.SceneManagement.Scene scene => new UnityEngine.SceneManagement.Scene { isLoaded = !Engine.unloading };
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
@@ -180,6 +181,7 @@ namespace UnityEngine
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static double time;
         internal static int sceneToLoad = -1;
+        internal static bool unloading;
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         internal static void Log(Exception e, Component c, string message)
@@ -281,13 +283,15 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        // Every object is destroyed, what they make meanwhile is dropped, then the scene's builder runs.
+        // Every object is destroyed while its scene reads as not loaded; what they make meanwhile is
+        // left in the new scene, as in Unity. Then the scene's builder runs.
         static void LoadScene()
         {
             int index = sceneToLoad;
             sceneToLoad = -1;
+            unloading = true;
             foreach (var go in objects.Where(o => o.transform.parent is null).ToArray()) Kill(go);
-            objects.Clear();
+            unloading = false;
             coroutines.Clear();
             destroys.Clear();
             Console.WriteLine("Loaded scene " + index);
@@ -380,5 +384,10 @@ namespace UnityEngine.SceneManagement
     {
         // Loads at the end of the frame, as Unity does.
         public static void LoadScene(int sceneBuildIndex) => Engine.sceneToLoad = sceneBuildIndex;
+    }
+
+    public struct Scene
+    {
+        public bool isLoaded;
     }
 }
