@@ -121,7 +121,7 @@ public class Jobs : Play
         Do("wait 1.1");
         Assert.NotNull(Find("Tank(Clone)"));
         // A marker still waiting as the scene reloads leaves no zombie in the new one.
-        UnityEngine.Object.Instantiate(Prefab("Zombie Marker"));
+        GameObject.Instantiate(Prefab("Zombie Marker"));
         Load(1);
         Assert.Null(Find("Zombie(Clone)"));
     }
