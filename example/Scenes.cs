@@ -64,7 +64,7 @@ public static class Scenes
         bullet.AddComponent<BulletBehavior>().projectileSpeed = 40;
         var gib = Make("Gib", prefabs.transform, 0, 0, 0, 0.2f, typeof(QuickDespawn));
         var explosion = Make("Explosion", prefabs.transform, 0, 0, 0, 1, typeof(DeathCubeScript));
-        explosion.GetComponent<DeathCubeScript>().expolsionRadius = 10;
+        explosion.GetComponent<DeathCubeScript>().explosionRadius = 10;
         var token = Make("Token", prefabs.transform, 0, 0, 0, 0.5f, typeof(TokenBehaviour), typeof(BoxCollider));
         token.GetComponent<BoxCollider>().isTrigger = true;
         GameObject Zombie(string name)
@@ -78,7 +78,7 @@ public static class Scenes
             audio.FootStepArray = steps;
             audio.AttackArray = Clips("Zombie Attack 1", "Zombie Attack 2");
             var hp = z.AddComponent<ZombieHP>();
-            (hp.speed, hp.deathMat, hp.deathParticals, hp.explosion) = (1.5f, dead, gib, explosion);
+            (hp.speed, hp.deathMat, hp.deathParticles, hp.explosion) = (1.5f, dead, gib, explosion);
             z.AddComponent<ZombieChasing>().playerMask = 1 << PlayerLayer;
             return z;
         }
@@ -128,7 +128,7 @@ public static class Scenes
         // Rounds
         var manager = Make("Zombie Manager", null, 0, 0, 0, 1, typeof(StopZombies));
         manager.tag = "ZombieManager";
-        pause.stopz = manager.GetComponent<StopZombies>();
+        pause.stopZombies = manager.GetComponent<StopZombies>();
         var spawning = manager.AddComponent<Spawning>();
         (spawning.ZombiePrefab, spawning.Specials, spawning.ZombieLimit) = (zombieMarker, new[] { tankMarker }, spawning.zombiesInRound);
         Make("Spawner", null, 12, 1, 12).tag = "Spawner";
@@ -181,7 +181,7 @@ public static class Scenes
         (arcadeZombie.layer, arcadeZombie.GetComponent<BoxCollider>().isTrigger, arcadeZombie.GetComponent<Animator>().enabled) = (ArcadeZombieLayer, true, false);
         Make("Body", arcadeZombie.transform, 0, 0, 0, 1, typeof(Renderer));
         var zb = arcadeZombie.AddComponent<ZombieBehaviour>();
-        (zb.enabled, zb.player, zb.ZombieType, zb.deathParticals, zb.explosion, zb.deathMat) = (false, arcadePlayer.transform, 1, gib, explosion, dead);
+        (zb.enabled, zb.player, zb.ZombieType, zb.deathParticles, zb.explosion, zb.deathMat) = (false, arcadePlayer.transform, 1, gib, explosion, dead);
         zb.greenParticles = Make("Green Particles", arcadeZombie.transform, 0, 0, 0);
         zb.greenParticles.SetActive(false);
         Make("Zombie Shadow", game.transform, 0.3f, 0.2f, 0.01f, 0.1f).AddComponent<FollowObject>().ObjToCopy = arcadeZombie.transform;

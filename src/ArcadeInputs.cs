@@ -12,7 +12,7 @@ public class ArcadeInputs : MonoBehaviour
     public float xInput;
     public float yInput;
     public Vector2 CursorPosition;
-    public Vector2 JoySitckPosition;
+    public Vector2 JoystickPosition;
 
     public bool anyInput = false;
     public bool Firing = false;
@@ -28,7 +28,7 @@ public class ArcadeInputs : MonoBehaviour
             arcadeControls = new ArcadeControls();
             arcadeControls.Inputs.Movement.performed += i => movementInput = i.ReadValue<Vector2>();
             arcadeControls.Inputs.Mouse.performed += i => CursorPosition = i.ReadValue<Vector2>();
-            arcadeControls.Inputs.RightJoy.performed += i => JoySitckPosition = i.ReadValue<Vector2>();
+            arcadeControls.Inputs.RightJoy.performed += i => JoystickPosition = i.ReadValue<Vector2>();
 
             // Firing and anyInput are set only on performed, so they stay true until another
             // performed event reports false.

@@ -56,12 +56,12 @@ public class CursorPosition : MonoBehaviour
                     JoystickY += 0.001f;
                 }
                 else{
-                    JoystickY += arcadeInputs.JoySitckPosition.y * Time.deltaTime;
+                    JoystickY += arcadeInputs.JoystickPosition.y * Time.deltaTime;
                 }  
             }
             else
             {
-                JoystickY += arcadeInputs.JoySitckPosition.y * Time.deltaTime;
+                JoystickY += arcadeInputs.JoystickPosition.y * Time.deltaTime;
             }    
         }
         else if(transform.localPosition.x < -0.4f){
@@ -69,7 +69,7 @@ public class CursorPosition : MonoBehaviour
             JoystickX += 0.001f;
         }
         else if(transform.localPosition.y <= 0.4f && transform.localPosition.y >= -0.4f){
-            JoystickX += arcadeInputs.JoySitckPosition.x * Time.deltaTime;
+            JoystickX += arcadeInputs.JoystickPosition.x * Time.deltaTime;
         }
         // A second pass clamps y the same way. It recomputes x and pins it again if x is still out
         // of range, so a cursor in a corner holds both limits; else x takes its stick input here.
@@ -85,7 +85,7 @@ public class CursorPosition : MonoBehaviour
                 JoystickX += 0.001f;
             }
             else{
-                JoystickX += arcadeInputs.JoySitckPosition.x * Time.deltaTime;
+                JoystickX += arcadeInputs.JoystickPosition.x * Time.deltaTime;
             }
         }
         else if(transform.localPosition.y < -0.4f){
@@ -100,11 +100,11 @@ public class CursorPosition : MonoBehaviour
                 JoystickX += 0.001f;
             }
             else{
-                JoystickX += arcadeInputs.JoySitckPosition.x * Time.deltaTime;
+                JoystickX += arcadeInputs.JoystickPosition.x * Time.deltaTime;
             }
         }
         else{
-            JoystickY += arcadeInputs.JoySitckPosition.y * Time.deltaTime;
+            JoystickY += arcadeInputs.JoystickPosition.y * Time.deltaTime;
         }
     }
 }

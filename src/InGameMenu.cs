@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 
 public class InGameMenu : MonoBehaviour
 {
-    public StopZombies stopz;
+    public StopZombies stopZombies;
     Inputs inputs;
     public GameObject player, resumeButton, exitButton;
 
@@ -39,7 +39,7 @@ public class InGameMenu : MonoBehaviour
     }
     void OnEnable()
     {
-        stopz.inMachine = true;
+        stopZombies.inMachine = true;
         player.GetComponent<Movement>().enabled = false;
         player.GetComponent<CameraRotation>().enabled = false;
         player.GetComponent<WeaponModifiers>().enabled = false;
@@ -51,7 +51,7 @@ public class InGameMenu : MonoBehaviour
         player.GetComponent<Movement>().enabled = true;
         player.GetComponent<CameraRotation>().enabled = true;
         player.GetComponent<WeaponModifiers>().enabled = true;
-        stopz.inMachine = false;
+        stopZombies.inMachine = false;
         transform.GetChild(0).gameObject.SetActive(false);
         // Disabling this component means the next enable runs the pause steps in OnEnable again.
         gameObject.GetComponent<InGameMenu>().enabled = false;

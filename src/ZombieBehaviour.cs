@@ -18,7 +18,7 @@ public class ZombieBehaviour : MonoBehaviour
     public float startHP = 100;
     public int ZombieType;
     public float attackTimer;
-    public GameObject deathParticals;
+    public GameObject deathParticles;
     public GameObject explosion;
     public Material deathMat;
     public Animator anim;
@@ -88,7 +88,7 @@ public class ZombieBehaviour : MonoBehaviour
         // Spawns twenty particles at random points in a 1.2-unit cube centred on the zombie.
         for(int i = 0; i < 20; i++)
         {
-            Instantiate(deathParticals, new Vector3(Random.Range(transform.position.x - 0.6f , transform.position.x + 0.6f), Random.Range(transform.position.y - 0.6f, transform.position.y + 0.6f), Random.Range(transform.position.z - 0.6f, transform.position.z + 0.6f)), transform.rotation);
+            Instantiate(deathParticles, new Vector3(Random.Range(transform.position.x - 0.6f , transform.position.x + 0.6f), Random.Range(transform.position.y - 0.6f, transform.position.y + 0.6f), Random.Range(transform.position.z - 0.6f, transform.position.z + 0.6f)), transform.rotation);
         }
     }
     IEnumerator Death()

@@ -16,7 +16,7 @@ public class ZombieHP : MonoBehaviour
     public NavMeshAgent agent; //Navigates the zombies
     public Animator anim; //Animiaztion controller
     public Material deathMat; //Material on death
-    public GameObject deathParticals; //Basic zombie death particles 
+    public GameObject deathParticles; //Basic zombie death particles 
     public GameObject explosion; //Death explosion effect
 
     private void Awake()
@@ -62,7 +62,7 @@ public class ZombieHP : MonoBehaviour
         for (int i = 0; i < 20; i++) //Spawns 20 zombie gibs
         {
             // Twenty gibs are scattered within a 1.2-unit cube centred on the zombie.
-            Instantiate(deathParticals, new Vector3(Random.Range(transform.position.x - .6f, transform.position.x + .6f), Random.Range(transform.position.y - .6f, transform.position.y + .6f), Random.Range(transform.position.z - .6f, transform.position.z + .6f)), transform.rotation);
+            Instantiate(deathParticles, new Vector3(Random.Range(transform.position.x - .6f, transform.position.x + .6f), Random.Range(transform.position.y - .6f, transform.position.y + .6f), Random.Range(transform.position.z - .6f, transform.position.z + .6f)), transform.rotation);
         }
     }
 
