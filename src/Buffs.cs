@@ -34,7 +34,7 @@ public class Buffs : MonoBehaviour
     {
         if(stats.HP < stats.MaxHP)
         {
-            timer += 1 * Time.deltaTime;
+            timer += Time.deltaTime;
             if(timer >= 7)
             {
                 // Both rates share one timer. At full HP it pauses rather than resets.
@@ -48,7 +48,7 @@ public class Buffs : MonoBehaviour
     {
         if(stats.HP < stats.MaxHP)
         {
-            timer += 1 * Time.deltaTime;
+            timer += Time.deltaTime;
             if(timer >= 2)
             {
                 timer = 0;

@@ -31,8 +31,7 @@ public class PlayerMove : MonoBehaviour
         // and again in Move, so speed 2 covers 4 units per second.
         moveDirection.Normalize();
         moveDirection *= speed;
-        Vector3 myMove = moveDirection;
-        controller.Move(myMove * Time.deltaTime * speed);
+        controller.Move(moveDirection * Time.deltaTime * speed);
         if(HP <= 0)
         {
             Destroy(gameObject);

@@ -47,7 +47,7 @@ public class Spawning : MonoBehaviour
             isSpawning = true; //Sets spawning to true
             // The int overload of Random.Range excludes the upper bound, so the index is always a
             // valid spawner.
-            var index = Mathf.RoundToInt(Random.Range(0, Spawners.Length)); //Picks spawnpoint points
+            var index = Random.Range(0, Spawners.Length); //Picks spawnpoint points
             Instantiate(ZombiePrefab, Spawners[index].transform.position, transform.rotation); //spawn Zombie
             ZombieLimit--;//Subtracts the limit by 1
         }
@@ -63,7 +63,7 @@ public class Spawning : MonoBehaviour
         if (roundNum % 2 == 0 & !specialSpawned && zombiesKilled >= (zombiesInRound / 3)) //Checks if n 2 round and if spawn a special
         {
             specialSpawned = true; //marks special as spawned
-            var index = Mathf.RoundToInt(Random.Range(0, Spawners.Length));
+            var index = Random.Range(0, Spawners.Length);
             Instantiate(Specials[Random.Range(0, Specials.Length)], Spawners[index].transform.position, transform.rotation); //spawns a random special
         }
     }

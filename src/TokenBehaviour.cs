@@ -20,8 +20,7 @@ public class TokenBehaviour : MonoBehaviour
     private void Update()
     {
         // Spins at 60 degrees per second regardless of frame rate.
-        float speed = Time.deltaTime * 60;
-        yRot += speed;
+        yRot += Time.deltaTime * 60;
         transform.rotation = Quaternion.Euler(0, yRot, 0); //Rotates item in pace with time
 
         if (up) //upwards orbit

@@ -51,7 +51,7 @@ public class ZombieBehaviour : MonoBehaviour
             speed = 0.2f;
             // Contact time builds up only inside the trigger; leaving resets it and restores
             // defaultSpeed.
-            attackTimer += 1 * Time.deltaTime;
+            attackTimer += Time.deltaTime;
         }
     }
 
@@ -104,7 +104,7 @@ public class ZombieBehaviour : MonoBehaviour
         // second, until HP is back to 50.
         if(HP<startHP/2)
         {
-            regenTimer += 1f * Time.deltaTime;
+            regenTimer += Time.deltaTime;
             greenParticles.SetActive(true);
             if(regenTimer >= 0.5f)
         {

@@ -80,7 +80,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Infinity = float.PositiveInfinity;
-        public static int RoundToInt(float f) => (int)MathF.Round(f, MidpointRounding.ToEven);
     }
 
     public static class Random
