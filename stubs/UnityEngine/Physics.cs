@@ -55,12 +55,13 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit { distance = float.PositiveInfinity };
             var d = direction.normalized;
+            var (o, dv) = (new[] { origin.x, origin.y, origin.z }, new[] { d.x, d.y, d.z });
             foreach (var c in Colliders(layerMask))
             {
                 if (c.Holds(origin)) continue;
                 float near = 0, far = maxDistance;
-                var (o, lo, hi) = (new[] { origin.x, origin.y, origin.z }, c.center - c.half, c.center + c.half);
-                var (dv, l, h) = (new[] { d.x, d.y, d.z }, new[] { lo.x, lo.y, lo.z }, new[] { hi.x, hi.y, hi.z });
+                var (lo, hi) = (c.center - c.half, c.center + c.half);
+                var (l, h) = (new[] { lo.x, lo.y, lo.z }, new[] { hi.x, hi.y, hi.z });
                 for (int i = 0; i < 3 && near <= far; i++)
                 {
                     if (Math.Abs(dv[i]) < 1e-9f)
